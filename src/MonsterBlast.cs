@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MonsterBlast : MonoBehaviour {
+	
+	public List<GameObject> monsters = new List<GameObject> ();
+
+	public float waitFor = 1.3f;
+	int indx;
+	GameObject mon;
+
+	// Use this for initialization
+	void Start () {
+		int i = Random.Range (0, monsters.Count);
+		monsters [indx].SetActive (true);
+		mon = monsters [indx];
+		indx++;
+		StartCoroutine (Destroyee ());
+	}
+
+	IEnumerator Destroyee()
+	{
+		yield return new WaitForSeconds (waitFor);
+
+		var g = (GameObject)Instantiate (mon.GetComponent<SpawnAtDestroyer>().G, mon.transform.position, mon.transform.rotation);
+		g.SetActive(true);
+		mon.SetActive (false);
+		yield return new WaitForSeconds (1f);
+
+		int i = Random.Range (0, monsters.Count);
+		monsters [indx].SetActive (true);
+		mon = monsters [indx];
+		// Each pass starts the next one, so a creature is swapped every waitFor plus one second.
+		StartCoroutine (Destroyee());
+		indx++;
+		// Index wraps 0, 1, 2, so only the first three list entries are ever shown.
+		if (indx > 2) 
+		{
+			indx = 0;
+		}
+	}
+	// Update is called once per frame
+	void Update () {
+	}
+}
