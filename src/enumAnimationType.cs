@@ -1,0 +1,5 @@
+public enum enumAnimationType
+{
+	Run,
+	Falling
+}

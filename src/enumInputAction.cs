@@ -1,0 +1,7 @@
+public enum enumInputAction
+{
+	none,
+	left,
+	rihgt,
+	jump
+}

@@ -1,0 +1,7 @@
+public enum enumItemType
+{
+	Coin,
+	Enemies,
+	SpacailItems,
+	Damon
+}

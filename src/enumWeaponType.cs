@@ -1,0 +1,8 @@
+public enum enumWeaponType
+{
+	none,
+	Ball,
+	Ball2,
+	Lazer,
+	Sword
+}
