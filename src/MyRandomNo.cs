@@ -165,9 +165,8 @@ public class MyRandomSystem : MonoBehaviour
     }
 
     /// <summary>
-    /// Maps a 0-99 roll to a bucket: 0-4 gives veryRare, 6-14 Rare, 16-29 Normal, 31-59 Often,
-    /// 61-99 VeryOften. The boundary values 5, 15, 30 and 60 fall through to VeryOften, so
-    /// VeryOften covers 43 of the 100 values.
+    /// Maps a 0-99 roll to a bucket: 0-4 gives veryRare, 5-14 Rare, 15-29 Normal, 30-59 Often,
+    /// 60-99 VeryOften.
     /// </summary>
     public static enumSpawnFrequent getFrequentRow(int val)
     {
@@ -175,19 +174,19 @@ public class MyRandomSystem : MonoBehaviour
         {
             return enumSpawnFrequent.veryRare;
         }
-        else if (val > 5 && val < 15)
+        else if (val >= 5 && val < 15)
         {
             return enumSpawnFrequent.Rare;
         }
-        else if (val > 15 && val < 30)
+        else if (val >= 15 && val < 30)
         {
             return enumSpawnFrequent.Normal;
         }
-        else if (val > 30 && val < 60)
+        else if (val >= 30 && val < 60)
         {
             return enumSpawnFrequent.Often;
         }
-        else if (val > 60)
+        else if (val >= 60)
         {
             return enumSpawnFrequent.VeryOften;
         }
@@ -517,7 +516,7 @@ public class MyRandomSystem : MonoBehaviour
                       
 
                         // Only one entry exists per name, and its lastValue equals ranNo here, so
-                        // this reset matches nothing.
+                        // this reset matches nothing; a new value restarts the count below.
                         HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().
                             ForEach(m => m.Count = 0);
                         return ranNo;
@@ -533,7 +532,7 @@ public class MyRandomSystem : MonoBehaviour
                 {
                     IsFinsh = true;
                     getValue.lastValue = ranNo;
-                    getValue.Count++;
+                    getValue.Count = 1;
                 
                     HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().
                         ForEach(m => m.Count = 0);
@@ -653,7 +652,7 @@ public class MyRandomSystem : MonoBehaviour
                 {
                     IsFinsh = true;
                     getValue.lastValue = ranNo;
-                    getValue.Count++;
+                    getValue.Count = 1;
 
                     HoldRendomSettings.Where(m => m.lastValue != ranNo && m.varibale == varibale).ToList().
                         ForEach(m => m.Count = 0);
@@ -733,7 +732,7 @@ public class MyRandomSystem : MonoBehaviour
                 {
                     IsFinsh = true;
                     getValue.Fvalue = ranNo;
-                    getValue.Count++;
+                    getValue.Count = 1;
 
                     HoldRendomSettingsFloat.Where(m => m.Fvalue != ranNo && m.varibale == varibale).ToList().
                         ForEach(m => m.Count = 0);
