@@ -40,6 +40,7 @@ public class StageSpawner : MonoBehaviour {
 		if(!isLevelBase)
 		{
 			StartUpBlock ();
+			MoveStage.Instance.Blockes = Blocks;
 			MoveStage.Instance.isGameStarted = true;
 		}
 
@@ -229,8 +230,8 @@ public class StageSpawner : MonoBehaviour {
 			T.transform.position = (Blocks.Last().transform.position) + new Vector3(0, 0, 20);
 			T.transform.parent = Coantiner.transform;
 			Blocks.Add(T);
-			// AddLevelBaseBlock carries on from this index.
-			LastIndex = i;
+			// AddLevelBaseBlock carries on from the next index.
+			LastIndex = i + 1;
       
 		}
 
