@@ -34,8 +34,8 @@ public class MonsterBlast : MonoBehaviour {
 		// Each pass starts the next one, so a creature is swapped every waitFor plus one second.
 		StartCoroutine (Destroyee());
 		indx++;
-		// Index wraps 0, 1, 2, so only the first three list entries are ever shown.
-		if (indx > 2) 
+		// Index wraps at the end of the list, so every entry is shown in turn.
+		if (indx >= monsters.Count) 
 		{
 			indx = 0;
 		}
