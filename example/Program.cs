@@ -1,0 +1,86 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using QualatraLevelCompleted;
+
+/// <summary>
+/// Starts the game on the engine stand-in: "endless", "level N" (the default is level 1) or
+/// "prescreen". It reads commands from standard input (left, right, jump, click X Y,
+/// wait SECONDS, restart) and prints a status line after each.
+/// </summary>
+public static class Program
+{
+	public static void Main (string[] args)
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Start (args);
+		Console.WriteLine (Status ());
+		string line;
+		while ((line = Console.ReadLine ()) != null)
+			if (line.Trim () != "")
+				Console.WriteLine (Command (line) ? Status () : "unknown command: " + line);
+	}
+
+	/// <summary>Registers the scenes and loads the one that the arguments name.</summary>
+	public static void Start (params string[] args)
+	{
+		Engine.Reset ();
+		Engine.AddScene ("Game", GameScene.Build);
+		Engine.AddScene ("PreScreen", PreScreenScene.Build);
+		string mode = args.Length > 0 ? args [0] : "level";
+		GameScene.Endless = mode == "endless";
+		PlayerPrefs.SetInt ("Level", args.Length > 1 ? int.Parse (args [1]) : 1);
+		Engine.LoadScene (mode == "prescreen" ? "PreScreen" : "Game");
+	}
+
+	public static bool Command (string line)
+	{
+		string[] w = line.Trim ().Split (' ');
+		switch (w [0]) {
+		case "left":
+			Engine.Press (KeyCode.LeftArrow);
+			break;
+		case "right":
+			Engine.Press (KeyCode.RightArrow);
+			break;
+		case "jump":
+			Engine.Press (KeyCode.Space);
+			break;
+		case "click":
+			Engine.Click (float.Parse (w [1], CultureInfo.InvariantCulture), float.Parse (w [2], CultureInfo.InvariantCulture));
+			break;
+		case "wait":
+			Engine.Run (float.Parse (w [1], CultureInfo.InvariantCulture));
+			return true;
+		case "restart":
+			((LevelCompleted)UnityEngine.Object.FindObjectsOfType (typeof(LevelCompleted)) [0]).Restart ();
+			break;
+		default:
+			return false;
+		}
+		Engine.Frame ();
+		return true;
+	}
+
+	public static string Status ()
+	{
+		var ch = CharacterController.instance;
+		if (!MoveStage.Instance) {
+			return string.Format ("t={0:F2} runner={1} glass={2} squirrel={3} {4} walker={5} camera={6} balls={7} result={8}",
+				Time.time, Find ("Runner"), Find ("Full") == "-" ? "broken" : "whole", Find ("Squirrel"),
+				Find ("Squirrel") == "-" ? "" : ((SquirrelAnimator)UnityEngine.Object.FindObjectsOfType (typeof(SquirrelAnimator)) [0]).State,
+				Find ("Walker"), Camera.main.name, GameObject.FindGameObjectsWithTag ("Ball").Length, Scene.Result ());
+		}
+		return string.Format ("t={0:F2} pos={1} wall={2} gravity={3} meters={4:F1} blocks={5} points={6} diamonds={7} weapon={8} result={9}",
+			Time.time, ch.transform.position, ch.currentLanding, Physics.gravity, MoveStage.Instance.totalMetersTraveld,
+			MoveStage.Instance.Blockes.Count, GUIEvents.instance.totalPoints, ch.DamonCount, WeaponSystem.instance.Wepon.State, Scene.Result ());
+	}
+
+	static string Find (string name)
+	{
+		foreach (var o in UnityEngine.Object.FindObjectsOfType (typeof(Transform)))
+			if (o.name == name)
+				return ((Transform)o).position.ToString ();
+		return "-";
+	}
+}
