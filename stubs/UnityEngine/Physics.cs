@@ -122,7 +122,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
-		const float skin = 0.01f;
+		const float skin = 0.01f, friction = 0.6f;
 		internal static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>> ();
 
 		public static bool Raycast (Ray ray, out RaycastHit hit)
@@ -169,7 +169,10 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Moves the body out of the box along the shallowest way, and stops it going in.</summary>
+		/// <summary>
+		/// Moves the body out of the box along the shallowest way and stops it going in; friction
+		/// (0.6, as the default material) slows its sliding by that share of the stopped speed.
+		/// </summary>
 		static void PushOut (Collider a, Collider b)
 		{
 			Bounds ab = a.bounds, bb = b.bounds;
@@ -189,10 +192,12 @@ namespace UnityEngine
 			move [axis] = push;
 			a.transform.position += move;
 			Rigidbody body = a.body;
-			if (body.velocity [axis] * push < 0) {
+			float stopped = body.velocity [axis];
+			if (stopped * push < 0) {
 				Vector3 v = body.velocity;
 				v [axis] = 0;
-				body.velocity = v;
+				float slide = v.magnitude;
+				body.velocity = slide > 0 ? v * Math.Max (0, 1 - friction * Math.Abs (stopped) / slide) : v;
 			}
 		}
 
