@@ -32,8 +32,8 @@ public static class GameScene
 		var soGood = group [2].AddComponent<SoGood> ();
 		soGood.Coins = group.GetRange (0, 2);
 		soGood.SoGoodClip = Clips ("SoGood");
-		var hint = Make ("Instruction", coins, 0, 0, -8, "Instruction");
-		Box (hint, 4.6f, 4.6f, 0.5f, true);
+		var hint = Make ("Instruction", coins, 0, -1.8f, -8, "Instruction");
+		Box (hint, 4.6f, 1, 0.5f, true);
 		var instruction = hint.AddComponent<Instruction> ();
 		instruction.Hint = Make ("SwipeHint", hint);
 		instruction.Hint.SetActive (false);
@@ -141,8 +141,8 @@ public static class GameScene
 	/// <summary>The weapons, and Throw2 on a wide trigger far down the tunnel that the clicks aim at.</summary>
 	static void Arms (GameObject player)
 	{
-		var arms = Make ("Weapons", null, 0, 0, 30);
-		Box (arms, 40, 40, 0.2f, true);
+		var arms = Make ("Weapons", null, 0, 0, 100);
+		Box (arms, 200, 200, 0.2f, true);
 		var fire = Make ("FireEffect", prefabs);
 		var ws = arms.AddComponent<WeaponSystem> ();
 		foreach (var type in new [] { enumWeaponType.Ball, enumWeaponType.Ball2, enumWeaponType.Lazer, enumWeaponType.Sword })
