@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { None = 0, Space = 32, UpArrow = 273, RightArrow = 275, LeftArrow = 276 }
 
 	/// <summary>Holds what the engine fed for this frame.</summary>
 	public static class Input

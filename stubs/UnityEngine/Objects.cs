@@ -25,7 +25,6 @@ namespace UnityEngine
 		/// <summary>As in Unity, a destroyed object equals null.</summary>
 		public static bool operator == (Object a, Object b) { return IsNull (a) || IsNull (b) ? IsNull (a) && IsNull (b) : ReferenceEquals (a, b); }
 		public static bool operator != (Object a, Object b) { return !(a == b); }
-		public override string ToString () { return name; }
 
 		public static T Instantiate<T> (T original) where T : Object { return Engine.Clone (original); }
 
@@ -54,8 +53,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component> ();
 		internal bool live;
 		public Transform transform { get; private set; }
-
-		public GameObject () : this ("New Game Object") {}
 
 		public GameObject (string name)
 		{

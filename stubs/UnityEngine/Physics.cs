@@ -13,7 +13,7 @@ namespace UnityEngine
 		None = 0,
 		FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
 		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezePosition = 14, FreezeRotation = 112
 	}
 
 	public class Rigidbody : Component
@@ -104,7 +104,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct ContactPoint
@@ -116,7 +115,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public static class Physics
