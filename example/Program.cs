@@ -66,10 +66,11 @@ public static class Program
 	{
 		var ch = CharacterController.instance;
 		if (!MoveStage.Instance) {
-			return string.Format ("t={0:F2} runner={1} glass={2} squirrel={3} {4} walker={5} camera={6} balls={7} result={8}",
-				Time.time, Find ("Runner"), Find ("Full") == "-" ? "broken" : "whole", Find ("Squirrel"),
-				Find ("Squirrel") == "-" ? "" : ((SquirrelAnimator)UnityEngine.Object.FindObjectsOfType (typeof(SquirrelAnimator)) [0]).State,
-				Find ("Walker"), Camera.main.name, GameObject.FindGameObjectsWithTag ("Ball").Length, Scene.Result ());
+			var squirrel = (SquirrelAnimator[])UnityEngine.Object.FindObjectsOfType (typeof(SquirrelAnimator));
+			var dancer = (Animation[])UnityEngine.Object.FindObjectsOfType (typeof(Animation));
+			return string.Format ("t={0:F2} runner={1} glass={2} squirrel={3} {4} walker={5} camera={6} dancer={7} balls={8} result={9}",
+				Time.time, Find ("Runner"), Find ("Full") == "-" ? "broken" : "whole", Find ("Squirrel"), squirrel.Length == 0 ? "" : squirrel [0].State,
+				Find ("Walker"), Camera.main.name, dancer [0].IsPlaying ("MANGA_RUN") ? "run" : "jump", GameObject.FindGameObjectsWithTag ("Ball").Length, Scene.Result ());
 		}
 		return string.Format ("t={0:F2} pos={1} wall={2} gravity={3} meters={4:F1} blocks={5} points={6} diamonds={7} weapon={8} result={9}",
 			Time.time, ch.transform.position, ch.currentLanding, Physics.gravity, MoveStage.Instance.totalMetersTraveld,

@@ -16,7 +16,7 @@ public class WeaponSystem : MonoBehaviour
 		instance = this;
 	}
 
-	public void ChangeWeapon (enumWeaponType type, GameObject pickup, bool isDefault)
+	public void ChangeWeapon (enumWeaponType type, GameObject pickup, bool flag)
 	{
 		Wepon = Weapons.Find (m => m.WeaponType == type);
 	}
