@@ -20,7 +20,7 @@ namespace UnityEngine
 		static bool loading;
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		internal static string activeScene, pendingScene;
-		static Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo> ();
+		static Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo> ();
 
 		/// <summary>Clears the run: time, input, preferences, scenes and every object.</summary>
 		public static void Reset ()
@@ -119,7 +119,7 @@ namespace UnityEngine
 		/// <summary>Calls a script's message method, private ones too, if it has one.</summary>
 		internal static void Send (Behaviour b, string name, params object[] args)
 		{
-			var key = Tuple.Create (b.GetType (), name);
+			var key = Tuple.Create (b.GetType (), name, args.Length);
 			MethodInfo m;
 			if (!methods.TryGetValue (key, out m)) {
 				for (Type t = b.GetType (); m == null && t != null; t = t.BaseType)
