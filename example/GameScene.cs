@@ -47,13 +47,10 @@ public static class GameScene
 		Item ("Enemy", enemy, -1.8f, 0, 0, enumItemType.Enemies, 0);
 
 		var weapons = Block ("Weapons");
-		var pickup = Make ("BallPickup", weapons, -2, -1.8f, -6);
-		Box (pickup, 0.5f, 0.5f, 0.5f);
-		pickup.AddComponent<Rigidbody> ().useGravity = false;
-		pickup.AddComponent<ParticleSystem> ();
-		var wc = pickup.AddComponent<WeaponCollider> ();
-		wc.weponType = enumWeaponType.Ball;
-		wc.clip = Clips ("Pickup");
+		Pickup (weapons, enumWeaponType.Ball, -2, -1.8f);
+		Pickup (weapons, enumWeaponType.Ball2, 2, -1.8f);
+		Pickup (weapons, enumWeaponType.Lazer, -1.8f, 0);
+		Pickup (weapons, enumWeaponType.Sword, 1.8f, 0);
 		Box (Make ("Target", weapons, -1, 1, 4), 0.8f, 0.8f, 0.8f);
 		var crate = Make ("Crate", weapons, 0, 0.5f, 8, "Exploder");
 		Box (crate, 1, 1, 1);
@@ -156,6 +153,18 @@ public static class GameScene
 		throw2.lineRender.gameObject.SetActive (false);
 		throw2.Dummy = Make ("Pellet", prefabs);
 		throw2.Dummy.AddComponent<DummyBall> ();
+	}
+
+	/// <summary>A weapon's pickup in the lane at x, y of the block.</summary>
+	static void Pickup (GameObject block, enumWeaponType type, float x, float y)
+	{
+		var pickup = Make (type + "Pickup", block, x, y, -6);
+		Box (pickup, 0.5f, 0.5f, 0.5f);
+		pickup.AddComponent<Rigidbody> ().useGravity = false;
+		pickup.AddComponent<ParticleSystem> ();
+		var wc = pickup.AddComponent<WeaponCollider> ();
+		wc.weponType = type;
+		wc.clip = Clips ("Pickup");
 	}
 
 	static GameObject ThrowBall (string name)

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The player's weapons and the one in hand. An attack throws a ball, throws the second ball or
-/// shoots the laser at the clicked point, or swings the sword.
+/// The player's weapons and the one in hand. An attack throws a ball or the second ball at the
+/// clicked point with the fire-throw animation, shoots the laser there, or swings the sword.
 /// </summary>
 public class WeaponSystem : MonoBehaviour
 {
@@ -23,18 +23,20 @@ public class WeaponSystem : MonoBehaviour
 
 	public void Attack (Vector3 mousePos)
 	{
+		CharacterController ch = CharacterController.instance;
 		switch (Wepon.WeaponType) {
 		case enumWeaponType.Ball:
+			ch.animator.Play (CharacterController.Attack_Fire);
 			StartCoroutine (Throw2.Instance.DelayBeforThrow (mousePos, Wepon.FireEffect));
 			break;
 		case enumWeaponType.Ball2:
+			ch.animator.Play (CharacterController.Attack_Fire);
 			StartCoroutine (Throw2.Instance.DelayBeforThrow2 (mousePos, Wepon.FireEffect));
 			break;
 		case enumWeaponType.Lazer:
 			StartCoroutine (Throw2.Instance.DelayShootLazer (mousePos));
 			break;
 		case enumWeaponType.Sword:
-			CharacterController ch = CharacterController.instance;
 			ch.animator.Play (ch.isGrounded ? CharacterController.Attack_sword : CharacterController.Attack_sword_Jump);
 			break;
 		}

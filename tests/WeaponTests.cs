@@ -6,16 +6,28 @@ using static Play;
 
 public class WeaponTests
 {
-	[Fact]
-	public void APickedUpWeaponAttacksAtTheClickedPoint ()
+	/// <summary>Starts level 1 and runs the lane of that weapon's pickup until it is in hand.</summary>
+	static void PickUp (enumWeaponType type, params string[] steps)
 	{
 		Start ("level", "1");
-		var weapons = WeaponSystem.instance;
-		Do ("left");
-		RunUntil (() => weapons.Wepon.WeaponType == enumWeaponType.Ball, 4);
+		Do (steps);
+		RunUntil (() => WeaponSystem.instance.Wepon.WeaponType == type, 4);
 		Assert.Contains ("Pickup", Played (Player.gameObject));
+		Engine.Frame ();
+		Assert.Equal ((int)type, Player.animator.GetInteger ("State"));
+	}
+
+	static bool Playing (string state)
+	{
+		return Player.animator.GetCurrentAnimatorStateInfo (0).IsName (state);
+	}
+
+	[Fact]
+	public void EachWeaponIsPickedUpInItsLaneAndAttacksAtTheClickedPoint ()
+	{
+		PickUp (enumWeaponType.Ball, "left");
 		Do ("click 400 300", "wait 0.1");
-		Assert.Equal (1, Player.animator.GetInteger ("State"));
+		Assert.True (Playing ("FireThrow"));
 		Assert.Equal (Named ("Hand").transform, Named ("FireEffect(Clone)").transform.parent);
 		var ball = Named ("Ball(Clone)").GetComponent<Rigidbody> ();
 		float z = ball.transform.position.z;
@@ -25,14 +37,14 @@ public class WeaponTests
 		Do ("wait 0.04");
 		Assert.True (ball.velocity.z > 0);
 
-		weapons.ChangeWeapon (enumWeaponType.Ball2, null, false);
+		PickUp (enumWeaponType.Ball2, "right");
 		Do ("click 400 300", "wait 0.1");
+		Assert.True (Playing ("FireThrow"));
 		Assert.NotNull (Named ("Ball2(Clone)"));
 
-		weapons.ChangeWeapon (enumWeaponType.Lazer, null, false);
+		PickUp (enumWeaponType.Lazer, "left", "left", "left");
 		Do ("click 400 300", "wait 0.04");
-		var line = weapons.GetComponent<Throw2> ().lineRender;
-		Vector3 gun = Named ("Gun").transform.position;
+		var line = WeaponSystem.instance.GetComponent<Throw2> ().lineRender;
 		Assert.True (line.gameObject.activeSelf);
 		Assert.Equal (10, Vector3.Distance (line.GetPosition (0), line.GetPosition (1)), 3);
 		var pellet = Named ("Pellet(Clone)");
@@ -41,11 +53,11 @@ public class WeaponTests
 		Assert.False (line.gameObject.activeSelf);
 		Assert.True (pellet == null);
 
-		weapons.ChangeWeapon (enumWeaponType.Sword, null, false);
+		PickUp (enumWeaponType.Sword, "right", "right", "right");
 		Do ("click 400 300");
-		Assert.True (Player.animator.GetCurrentAnimatorStateInfo (0).IsName ("Attack_sword"));
+		Assert.True (Playing ("Attack_sword"));
 		Do ("jump", "click 400 300");
-		Assert.True (Player.animator.GetCurrentAnimatorStateInfo (0).IsName ("Attack_sword_with_jump"));
+		Assert.True (Playing ("Attack_sword_with_jump"));
 	}
 
 	[Fact]
