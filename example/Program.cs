@@ -36,6 +36,7 @@ public static class Program
 	public static bool Command (string line)
 	{
 		string[] w = line.Trim ().Split (' ');
+		float x, y;
 		switch (w [0]) {
 		case "left":
 			Engine.Press (KeyCode.LeftArrow);
@@ -47,10 +48,14 @@ public static class Program
 			Engine.Press (KeyCode.Space);
 			break;
 		case "click":
-			Engine.Click (float.Parse (w [1], CultureInfo.InvariantCulture), float.Parse (w [2], CultureInfo.InvariantCulture));
+			if (!Number (w, 1, out x) || !Number (w, 2, out y))
+				return false;
+			Engine.Click (x, y);
 			break;
 		case "wait":
-			Engine.Run (float.Parse (w [1], CultureInfo.InvariantCulture));
+			if (!Number (w, 1, out x))
+				return false;
+			Engine.Run (x);
 			return true;
 		case "restart":
 			((LevelCompleted)UnityEngine.Object.FindObjectsOfType (typeof(LevelCompleted)) [0]).Restart ();
@@ -62,6 +67,12 @@ public static class Program
 		return true;
 	}
 
+	static bool Number (string[] words, int index, out float value)
+	{
+		value = 0;
+		return words.Length > index && float.TryParse (words [index], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+	}
+
 	public static string Status ()
 	{
 		var ch = CharacterController.instance;
@@ -70,7 +81,7 @@ public static class Program
 			var dancer = (Animation[])UnityEngine.Object.FindObjectsOfType (typeof(Animation));
 			return string.Format ("t={0:F2} runner={1} glass={2} squirrel={3} {4} walker={5} camera={6} dancer={7} balls={8} result={9}",
 				Time.time, Find ("Runner"), Find ("Full") == "-" ? "broken" : "whole", Find ("Squirrel"), squirrel.Length == 0 ? "" : squirrel [0].State,
-				Find ("Walker"), Camera.main.name, dancer [0].IsPlaying ("MANGA_RUN") ? "run" : "jump", GameObject.FindGameObjectsWithTag ("Ball").Length, Scene.Result ());
+				Find ("Walker"), Camera.main.name, dancer [0].IsPlaying ("MANGA_RUN") ? "run" : dancer [0].IsPlaying ("MANGA_JUMP") ? "jump" : "-", GameObject.FindGameObjectsWithTag ("Ball").Length, Scene.Result ());
 		}
 		return string.Format ("t={0:F2} pos={1} wall={2} gravity={3} meters={4:F1} blocks={5} points={6} diamonds={7} weapon={8} result={9}",
 			Time.time, ch.transform.position, ch.currentLanding, Physics.gravity, MoveStage.Instance.totalMetersTraveld,

@@ -53,6 +53,8 @@ public class RunTests
 		Assert.Equal (3, before.Length);
 		EventDelegateS.GameLoss ();
 		RunUntil (() => Scene.Result () != "-", 2);
+		Assert.False (Program.Command ("click 400"));
+		Assert.False (Program.Command ("wait x"));
 		Do ("restart", "wait 0.1");
 		Assert.True (PreviosSpawnItems.Instance.isReload);
 		Assert.Equal (before, Items ());
