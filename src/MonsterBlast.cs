@@ -15,7 +15,7 @@ public class MonsterBlast : MonoBehaviour {
 		int i = Random.Range (0, monsters.Count);
 		monsters [indx].SetActive (true);
 		mon = monsters [indx];
-		indx++;
+		indx = (indx + 1) % monsters.Count;
 		StartCoroutine (Destroyee ());
 	}
 

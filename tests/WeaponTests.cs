@@ -103,6 +103,13 @@ public class WeaponTests
 		}
 		Assert.Equal (new [] { 0, 1, 2, 3, 0 }, shown);
 		Assert.Equal (4, Engine.objects.Count (g => g.name == "Smoke(Clone)"));
+		// A list of one shows its creature again after each blast.
+		var solo = Object.Instantiate (monsters [0]);
+		var holder = new GameObject ("Solo");
+		holder.AddComponent<MonsterBlast> ().monsters.Add (solo);
+		holder.SetActive (true);
+		RunUntil (() => !solo.activeSelf, 2);
+		RunUntil (() => solo.activeSelf, 2);
 	}
 
 	[Fact]
