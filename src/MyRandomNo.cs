@@ -157,7 +157,7 @@ public class MyRandomSystem : MonoBehaviour
             }
             else
             {
-                IsFound = true;
+                IsFound = true; LoopCount = 0;
                 return Sf;
             }
         }
@@ -620,7 +620,11 @@ public class MyRandomSystem : MonoBehaviour
             while (!IsFinsh)
             {
 
-                ranNo = Random.Range(f, t);
+                // The first pass keeps the roll that RequiredNo was tracked against.
+                if (incCount > 0)
+                {
+                    ranNo = Random.Range(f, t);
+                }
                 incCount++;
                 if (incCount > 10)
                 {

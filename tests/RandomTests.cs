@@ -40,6 +40,11 @@ public class RandomTests
 		Assert.Equal (5, Enumerable.Range (0, 5).Select (i => MyRandomSystem.getFrequent (2)).Distinct ().Count ());
 		Engine.Run (1.1f);
 		Assert.Equal (5, Enumerable.Range (0, 5).Select (i => MyRandomSystem.getFrequent (2)).Distinct ().Count ());
+		// VeryOften has no row on level 3 and is taken at once; the rest, on a long delay, come once each.
+		foreach (enumSpawnFrequent f in System.Enum.GetValues (typeof(enumSpawnFrequent)))
+			if (f != enumSpawnFrequent.VeryOften)
+				MyRandomSystem.Instance.RandomSettings.Add (new clsRandomSettings { requency = f, LevelNo = 3, nextDelay = 100 });
+		Assert.Equal (4, Enumerable.Range (0, 1000).Count (i => MyRandomSystem.getFrequent (3) != enumSpawnFrequent.VeryOften));
 	}
 
 	[Fact]
@@ -79,6 +84,9 @@ public class RandomTests
 		// 9 is never rolled from 0..4, so it is given on every fourth call (withIn 3).
 		var picks = Enumerable.Range (0, 12).Select (i => MyRandomSystem.GetRandomNumber (0, 5, 5, "req", 9, 3)).ToList ();
 		Assert.Equal (new [] { 3, 7, 11 }, Enumerable.Range (0, 12).Where (i => picks [i] == 9));
+		// A rolled 0 counts only when it is the number given: never more than three misses in a row.
+		picks = Enumerable.Range (0, 300).Select (i => MyRandomSystem.GetRandomNumber (0, 10, 5, "roll", 0, 3)).ToList ();
+		Assert.DoesNotContain (Enumerable.Range (3, 297), i => picks.Skip (i - 3).Take (4).All (p => p != 0));
 	}
 
 	[Fact]
