@@ -33,6 +33,8 @@ public class RandomTests
 		foreach (enumSpawnFrequent f in System.Enum.GetValues (typeof(enumSpawnFrequent))) {
 			MyRandomSystem.Instance.RandomSettings.Add (new clsRandomSettings { requency = f, LevelNo = 1, MaxCanSpawn = 1 });
 			MyRandomSystem.Instance.RandomSettings.Add (new clsRandomSettings { requency = f, LevelNo = 2, nextDelay = 1 });
+			if (f != enumSpawnFrequent.VeryOften)
+				MyRandomSystem.Instance.RandomSettings.Add (new clsRandomSettings { requency = f, LevelNo = 3, nextDelay = 100 });
 		}
 		// Capped at one each: five picks give the five frequencies.
 		Assert.Equal (5, Enumerable.Range (0, 5).Select (i => MyRandomSystem.getFrequent (1)).Distinct ().Count ());
@@ -41,9 +43,6 @@ public class RandomTests
 		Engine.Run (1.1f);
 		Assert.Equal (5, Enumerable.Range (0, 5).Select (i => MyRandomSystem.getFrequent (2)).Distinct ().Count ());
 		// VeryOften has no row on level 3 and is taken at once; the rest, on a long delay, come once each.
-		foreach (enumSpawnFrequent f in System.Enum.GetValues (typeof(enumSpawnFrequent)))
-			if (f != enumSpawnFrequent.VeryOften)
-				MyRandomSystem.Instance.RandomSettings.Add (new clsRandomSettings { requency = f, LevelNo = 3, nextDelay = 100 });
 		Assert.Equal (4, Enumerable.Range (0, 1000).Count (i => MyRandomSystem.getFrequent (3) != enumSpawnFrequent.VeryOften));
 	}
 
