@@ -26,7 +26,7 @@ public class Explode : MonoBehaviour {
 	public void ThrowBall(Vector3 pos)
 	{
 		
-		GameObject go = Instantiate(Ball, BallSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(Ball, BallSpawnPoint.transform.position, Quaternion.identity);
         Vector3 dir = pos - go.transform.position;
         // Normalized, so the force is ballTrowSpeed at any distance.
         go.GetComponent<Rigidbody>().AddForce(dir.normalized * ballTrowSpeed);

@@ -23,7 +23,7 @@ public class MonsterBlast : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (waitFor);
 
-		var g = (GameObject)Instantiate (mon.GetComponent<SpawnAtDestroyer>().G, mon.transform.position, mon.transform.rotation);
+		var g = Instantiate (mon.GetComponent<SpawnAtDestroyer>().G, mon.transform.position, mon.transform.rotation);
 		g.SetActive(true);
 		mon.SetActive (false);
 		yield return new WaitForSeconds (1f);

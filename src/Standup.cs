@@ -38,7 +38,7 @@ public class Standup : MonoBehaviour {
 		// The effect appears 0.1 s after the trigger and is parented so it moves with the figure.
 		yield return new WaitForSeconds (0.1f);
 		if (EffectPrefab) {
-			GameObject g = Instantiate (EffectPrefab, EffectSpawnPoint.transform.position, transform.rotation) as GameObject;
+			GameObject g = Instantiate (EffectPrefab, EffectSpawnPoint.transform.position, transform.rotation);
 			g.transform.parent = transform;
 		}
 	}

@@ -23,7 +23,7 @@ public class TestScript2 : MonoBehaviour {
 			if(Physics.Raycast (ray,out hit))
 			{
 				
-				GameObject go = Instantiate(Ball,SpawnPoint.transform.position, Quaternion.identity) as GameObject;
+				GameObject go = Instantiate(Ball,SpawnPoint.transform.position, Quaternion.identity);
                 go.GetComponent<Rigidbody>().solverIterationCount = 255;
                 Vector3 dir = hit.point - go.transform.position;
                 // Not normalized, so the force grows with distance; a hit 10 units away gives

@@ -38,13 +38,13 @@ public class Throw2 : MonoBehaviour {
 			
 			Vector3 dir = (hit.point-SpawnPoint.transform.position);
 			dir.Normalize();
-			GameObject go = Instantiate(Ball,SpawnPoint.transform.position, Quaternion.identity) as GameObject;
+			GameObject go = Instantiate(Ball,SpawnPoint.transform.position, Quaternion.identity);
 			// Target and direction both come from the same hit; BallScript steers to Target, then
 			// pushes along direction.
 			go.GetComponent<BallScript> ().Target = hit.point;
 			go.GetComponent<BallScript> ().direction = dir;
 			if (FireEffect) {
-				GameObject FE = Instantiate(FireEffect,SpawnPoint.transform.position, Quaternion.identity) as GameObject;
+				GameObject FE = Instantiate(FireEffect,SpawnPoint.transform.position, Quaternion.identity);
 				FE.transform.parent = SpawnPoint.transform;
 			}
 
@@ -65,11 +65,11 @@ public class Throw2 : MonoBehaviour {
 			
 			Vector3 dir = (hit.point-SpawnPoint.transform.position);
 			dir.Normalize();
-			GameObject go = Instantiate(Ball2,SpawnPoint.transform.position, Quaternion.identity) as GameObject;
+			GameObject go = Instantiate(Ball2,SpawnPoint.transform.position, Quaternion.identity);
 			go.GetComponent<BallScript> ().Target = hit.point;
 			go.GetComponent<BallScript> ().direction = dir;
 			if (FireEffect) {
-				GameObject FE = Instantiate(FireEffect,SpawnPoint.transform.position, Quaternion.identity) as GameObject;
+				GameObject FE = Instantiate(FireEffect,SpawnPoint.transform.position, Quaternion.identity);
 				FE.transform.parent = SpawnPoint.transform;
 			}
 
@@ -97,7 +97,7 @@ public class Throw2 : MonoBehaviour {
             lineRender.gameObject.SetActive(true);
 
             // A DummyBall travels from the gun to the beam's end at speed 80.
-            GameObject bm = Instantiate(Dummy, GunSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+            GameObject bm = Instantiate(Dummy, GunSpawnPoint.transform.position, Quaternion.identity);
             bm.GetComponent<DummyBall>().To = GunSpawnPoint.transform.position + dir * LazerBeemDistance;
             bm.GetComponent<DummyBall>().Speed = 80;
 
