@@ -144,7 +144,6 @@ public class CharacterController : MonoBehaviour
 		animator = GetComponentInChildren<Animator>();
 
 
-		WeaponSystem[] weps = (WeaponSystem[])FindObjectsOfType (typeof(WeaponSystem));
 
 		// Starts on the bottom centre lane at the current z.
 		MoveTo = new Vector3 (0, -m3, transform.position.z);

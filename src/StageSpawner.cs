@@ -143,7 +143,6 @@ public class StageSpawner : MonoBehaviour {
         G.transform.parent = Coantiner.transform;
         G.transform.position = pos;
         Blocks.Add(G);
-        List<SpawnPoints> sp = G.GetComponentsInChildren<SpawnPoints>().OfType<SpawnPoints>().ToList();
 
 
         if (!isStart)
