@@ -95,7 +95,7 @@ public class CharacterController : MonoBehaviour
 	/// <summary>
 	/// Distance from the tunnel axis to each wall plane, used for all lane targets.
 	/// </summary>
-	float m3 = 2.3f;
+	float wallDistance = 2.3f;
 
 
 	bool telHit;
@@ -146,7 +146,7 @@ public class CharacterController : MonoBehaviour
 
 
 		// Starts on the bottom centre lane at the current z.
-		MoveTo = new Vector3 (0, -m3, transform.position.z);
+		MoveTo = new Vector3 (0, -wallDistance, transform.position.z);
 		isMoving = true;
 	}
 
@@ -809,7 +809,7 @@ public class CharacterController : MonoBehaviour
 	/// <summary>
 	/// Returns the lane target. When PreviosPostion is on another wall, it also starts the wall
 	/// turn by setting RotateTO, currentLanding and isRotateStart. Targets sit on a wall plane at
-	/// ±m3 with lanes at -2, 0 and 2 along it; for example, BottomLeft is (-2, -2.3, z).
+	/// ±wallDistance with lanes at -2, 0 and 2 along it; for example, BottomLeft is (-2, -2.3, z).
 	/// </summary>
 	Vector3 GetMoveOrRotVector()
 	{
@@ -830,12 +830,12 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (0, -m3, transform.position.z);
+					return new Vector3 (0, -wallDistance, transform.position.z);
 				}
 				else
 				{
 					isMoving = true;
-					return new Vector3 (0, -m3, transform.position.z);
+					return new Vector3 (0, -wallDistance, transform.position.z);
 				}
 			}
 			case enumPos.BottomLeft:
@@ -843,7 +843,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Bottom)
 				{
 					isMoving = true;
-					return new Vector3 (-2f, -m3, transform.position.z);
+					return new Vector3 (-2f, -wallDistance, transform.position.z);
 				} else if (PreviosPostion == enumPos.LeftRigt)
 				{
 					RotateTO = new Vector3 (0, 0, 0);
@@ -857,7 +857,7 @@ public class CharacterController : MonoBehaviour
 					}
 					isMoving = true;
 					animationType = enumAnimationType.Run;
-					return new Vector3 (-2f,-m3, transform.position.z);
+					return new Vector3 (-2f,-wallDistance, transform.position.z);
 				}
 			}
 			break;
@@ -867,7 +867,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Bottom)
 				{
 					isMoving = true;
-					return new Vector3 (2f, -m3, transform.position.z);
+					return new Vector3 (2f, -wallDistance, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.RightLeft)
 				{
@@ -882,7 +882,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (2f, -m3, transform.position.z);
+					return new Vector3 (2f, -wallDistance, transform.position.z);
 				}
 			}
 			break;
@@ -904,9 +904,9 @@ public class CharacterController : MonoBehaviour
 						GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 					}
 				}
-					return new Vector3 (-m3, 0, transform.position.z);
+					return new Vector3 (-wallDistance, 0, transform.position.z);
 				}
-				return new Vector3 (-m3 , 0, transform.position.z);
+				return new Vector3 (-wallDistance , 0, transform.position.z);
 
 			}
 			case enumPos.LeftLeft:
@@ -914,7 +914,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Left)
 				{
 					isMoving = true;
-					return new Vector3 (-m3, 2f, transform.position.z);
+					return new Vector3 (-wallDistance, 2f, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.TopRight)
 				{
@@ -929,7 +929,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (-m3,2f, transform.position.z);
+					return new Vector3 (-wallDistance,2f, transform.position.z);
 				}
 			}
 			break;
@@ -938,7 +938,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Left)
 				{
 					isMoving = true;
-					return new Vector3 (-m3, -2f, transform.position.z);
+					return new Vector3 (-wallDistance, -2f, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.BottomLeft)
 				{
@@ -953,7 +953,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (-m3, -2f, transform.position.z);
+					return new Vector3 (-wallDistance, -2f, transform.position.z);
 				}
 			}
 			break;
@@ -975,10 +975,10 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (0,m3, transform.position.z);
+					return new Vector3 (0,wallDistance, transform.position.z);
 				} else {
 					isMoving = true;
-					return new Vector3 (0, m3, transform.position.z);
+					return new Vector3 (0, wallDistance, transform.position.z);
 				}
 
 			} 
@@ -987,7 +987,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Top)
 				{
 					isMoving = true;
-					return new Vector3 (2f,m3, transform.position.z);
+					return new Vector3 (2f,wallDistance, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.RigitRight)
 				{
@@ -1002,7 +1002,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (2f, m3, transform.position.z);
+					return new Vector3 (2f, wallDistance, transform.position.z);
 				}
 			}
 			break;
@@ -1011,7 +1011,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Top)
 				{
 					isMoving = true;
-					return new Vector3 (-2f, m3, transform.position.z);
+					return new Vector3 (-2f, wallDistance, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.LeftLeft)
 				{
@@ -1026,7 +1026,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (-2f, m3, transform.position.z);
+					return new Vector3 (-2f, wallDistance, transform.position.z);
 				}
 			}
 			break;
@@ -1046,11 +1046,11 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (m3,0, transform.position.z);
+					return new Vector3 (wallDistance,0, transform.position.z);
 				} else
 				{
 					isMoving = true;
-					return new Vector3 (m3,0, transform.position.z);
+					return new Vector3 (wallDistance,0, transform.position.z);
 				}
 			}
 			case enumPos.RightLeft:
@@ -1058,7 +1058,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Right)
 				{
 					isMoving = true;
-					return new Vector3 (m3, -2f, transform.position.z);
+					return new Vector3 (wallDistance, -2f, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.BottomRight)
 				{
@@ -1073,7 +1073,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (m3, -2f, transform.position.z);
+					return new Vector3 (wallDistance, -2f, transform.position.z);
 				}
 			}
 			break;
@@ -1082,7 +1082,7 @@ public class CharacterController : MonoBehaviour
 				if (PreviosPostion == enumPos.Right)
 				{
 					isMoving = true;
-					return new Vector3 (m3, 2f, transform.position.z);
+					return new Vector3 (wallDistance, 2f, transform.position.z);
 				}
 				else if (PreviosPostion == enumPos.TopLeft)
 				{
@@ -1097,7 +1097,7 @@ public class CharacterController : MonoBehaviour
 							GetComponent<AudioSource> ().PlayOneShot (RotationSound);
 						}
 					}
-					return new Vector3 (m3 ,2f, transform.position.z);
+					return new Vector3 (wallDistance ,2f, transform.position.z);
 				}
 			}
 			break;
@@ -1121,75 +1121,75 @@ public class CharacterController : MonoBehaviour
 			case enumPos.Bottom:
 			{
 
-				SimpleMoveTo = new Vector3 (0, -m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (0, -wallDistance, transform.position.z);
 				break;
 			}
 			case enumPos.BottomLeft:
 			{
 
-				SimpleMoveTo = new Vector3 (-2f, -m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (-2f, -wallDistance, transform.position.z);
 				break;
 			}
 
 			case enumPos.BottomRight:
 			{
 
-				SimpleMoveTo = new Vector3 (2f, -m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (2f, -wallDistance, transform.position.z);
 				break;
 			}
 
 			case enumPos.Left:
 			{
 
-				SimpleMoveTo = new Vector3 (-m3, 0, transform.position.z);
+				SimpleMoveTo = new Vector3 (-wallDistance, 0, transform.position.z);
 				break;
 			}
 			case enumPos.LeftLeft:
 			{
 
-				SimpleMoveTo = new Vector3 (-m3, 2f, transform.position.z);
+				SimpleMoveTo = new Vector3 (-wallDistance, 2f, transform.position.z);
 				break;
 			}
 			case enumPos.LeftRigt:
 			{
 
-				SimpleMoveTo = new Vector3 (-m3, -2f, transform.position.z);
+				SimpleMoveTo = new Vector3 (-wallDistance, -2f, transform.position.z);
 				break;
 			}
 			case enumPos.Top:
 			{
 
-				SimpleMoveTo = new Vector3 (0, m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (0, wallDistance, transform.position.z);
 				break;
 			}
 			case enumPos.TopLeft:
 			{
 
-				SimpleMoveTo = new Vector3 (2f, m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (2f, wallDistance, transform.position.z);
 				break;
 			}
 			case enumPos.TopRight:
 			{
 
-				SimpleMoveTo = new Vector3 (-2f, m3, transform.position.z);
+				SimpleMoveTo = new Vector3 (-2f, wallDistance, transform.position.z);
 				break;
 			}
 			case enumPos.Right:
 			{
 
-				SimpleMoveTo = new Vector3 (m3, 0, transform.position.z);
+				SimpleMoveTo = new Vector3 (wallDistance, 0, transform.position.z);
 				break;
 			}
 			case enumPos.RightLeft:
 			{
 
-				SimpleMoveTo = new Vector3 (m3, -2f, transform.position.z);
+				SimpleMoveTo = new Vector3 (wallDistance, -2f, transform.position.z);
 				break;
 			}
 			case enumPos.RigitRight:
 			{
 
-				SimpleMoveTo = new Vector3 (m3, 2f, transform.position.z);
+				SimpleMoveTo = new Vector3 (wallDistance, 2f, transform.position.z);
 				break;
 			} 
 		}

@@ -21,7 +21,7 @@ public class Squirrel : MonoBehaviour
     /// <summary>
     /// -1 means no celebration is in progress, and Celebrate acts only then.
     /// </summary>
-    int i = -1;
+    int cheerType = -1;
 
 	// Use this for initialization
 	void Start ()
@@ -106,7 +106,7 @@ public class Squirrel : MonoBehaviour
 
     public void ReturnIdle()
     {
-        i = -1;
+        cheerType = -1;
         agent.enabled = true;
     }
 
@@ -131,7 +131,7 @@ public class Squirrel : MonoBehaviour
 
 	public void Celebrate()
     {
-        if(i==-1)
+        if(cheerType==-1)
         {
 		   //函数控制切换主摄像机注视视角
 		   transform.LookAt(Camera.main?Camera.main.transform.position:SearchActiveCameraPos());
@@ -141,8 +141,8 @@ public class Squirrel : MonoBehaviour
 		   anim.SetTrigger("cheers");
            // The integer overload excludes the upper bound, so the cheer type is 0 or 1. Any value
            // but -1 blocks further celebrations until ReturnIdle resets it.
-           i = UnityEngine.Random.Range(0,2);
-		   anim.SetFloat("cheerType",i);
+           cheerType = UnityEngine.Random.Range(0,2);
+		   anim.SetFloat("cheerType",cheerType);
 		   agent.enabled=false;
         }
 	}
