@@ -1270,7 +1270,7 @@ public class CharacterController : MonoBehaviour
 
 				case enumCurrentLanding.Left:
 					{
-						GetComponent<Rigidbody> ().velocity = new Vector3 (1, 0, 0) * jump;
+						GetComponent<Rigidbody> ().velocity = Vector3.right * jump;
 						break;
 					}
 				case enumCurrentLanding.Top:
@@ -1280,7 +1280,7 @@ public class CharacterController : MonoBehaviour
 					}
 				case enumCurrentLanding.Right:
 					{
-						GetComponent<Rigidbody> ().velocity = new Vector3 (-1, 0, 0) * jump;
+						GetComponent<Rigidbody> ().velocity = Vector3.left * jump;
 						break;
 					}
 			}
