@@ -109,16 +109,16 @@ public class MyRandomSystem : MonoBehaviour
             }
             // A frequency with no settings row for this level is accepted at once, with no delay
             // or cap tracking.
-            clsRandomSettings a = Instance.RandomSettings.Find(m => m.requency == Sf&&m.LevelNo==levlNo);
-            if (a != null)
+            clsRandomSettings settings = Instance.RandomSettings.Find(m => m.requency == Sf&&m.LevelNo==levlNo);
+            if (settings != null)
             {
                 
                 if (HoldSettings.Exists(m => m.F == Sf&&m.LevelNo==levlNo))
                 {
                     strSettings h = HoldSettings.Find(m => m.F == Sf&&m.LevelNo==levlNo);
-                    if (a.MaxCanSpawn != -1)
+                    if (settings.MaxCanSpawn != -1)
                     {
-                        if (a.MaxCanSpawn <= h.numberOfTimeSpawn)
+                        if (settings.MaxCanSpawn <= h.numberOfTimeSpawn)
                         {
                             val = Random.Range(0, 100);
                             continue;
@@ -133,7 +133,7 @@ public class MyRandomSystem : MonoBehaviour
                     // Only one level's record is kept per frequency, so switching levels drops the
                     // old counters.
                     HoldSettings.RemoveAll(m => m.F == Sf&&m.LevelNo!=levlNo);
-                    h.nextSpawnTime = Time.time + a.nextDelay;
+                    h.nextSpawnTime = Time.time + settings.nextDelay;
                     h.numberOfTimeSpawn++;
                     h.LevelNo = levlNo;
                     IsFound = true; LoopCount = 0;
@@ -145,7 +145,7 @@ public class MyRandomSystem : MonoBehaviour
                     HoldSettings.RemoveAll(m => m.F == Sf && m.LevelNo != levlNo);
                     strSettings h = new strSettings();
                     h.F = Sf;
-                    h.nextSpawnTime = Time.time + a.nextDelay;
+                    h.nextSpawnTime = Time.time + settings.nextDelay;
                     h.numberOfTimeSpawn++;
                     h.LevelNo = levlNo;
                     HoldSettings.Add(h);
